@@ -1,0 +1,17 @@
+namespace ChartboostSDK
+{   
+    /// <summary>
+    /// Used to indicate what type of level the player has just started
+    /// </summary>
+	public enum CBLevelType
+	{
+		/// <summary>
+		/// Values start at 1, so the default 0 matches no level type.
+		/// </summary>
+		HIGHEST_LEVEL_REACHED = 1,
+		CURRENT_AREA = 2,
+		CHARACTER_LEVEL = 3,
+		OTHER_SEQUENTIAL = 4,
+		OTHER_NONSEQUENTIAL = 5
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// PNG is 0, so an unset format means PNG.
+/// </summary>
+public enum IOSGalleryLoadImageFormat {
+	PNG,
+	JPEG
+}
