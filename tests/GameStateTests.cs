@@ -1,0 +1,25 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The game's state as the pause and resume buttons change it.
+/// </summary>
+public class GameStateTests
+{
+    [Fact]
+    public void PauseStopsTimePlayResumesItAndAnUnknownNameChangesNothing()
+    {
+        GameManager game = new GameObject("GameManager").AddComponent<GameManager>();
+
+        game.ChangeState("Pause");
+        Assert.Equal(GameManager.GameState.Pause, game.gameState);
+        Assert.Equal(0, Time.timeScale);
+
+        game.ChangeState("Jump");
+        Assert.Equal(GameManager.GameState.Pause, game.gameState);
+
+        game.ChangeState("Play");
+        Assert.Equal(GameManager.GameState.Play, game.gameState);
+        Assert.Equal(1, Time.timeScale);
+    }
+}
