@@ -1,6 +1,8 @@
 using UnityEngine;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
 /// The game's state as the pause and resume buttons change it.
 /// </summary>
@@ -9,7 +11,9 @@ public class GameStateTests
     [Fact]
     public void PauseStopsTimePlayResumesItAndAnUnknownNameChangesNothing()
     {
-        GameManager game = new GameObject("GameManager").AddComponent<GameManager>();
+        PlayerPrefs.DeleteAll();
+        Engine.Load("game");
+        GameManager game = Engine.Game;
 
         game.ChangeState("Pause");
         Assert.Equal(GameManager.GameState.Pause, game.gameState);
