@@ -148,13 +148,22 @@ public static class Engine
         if (Menu != null)
         {
             Console.WriteLine("menu: " + (Menu.MainMenu.anchoredPosition == Vector2.zero ? "main panel" : "level list") + ", loading text " + (Menu.textLoading.GetComponent<Text>().enabled ? "shown" : "hidden"));
-            Console.WriteLine("levels:" + string.Concat(Menu.lvlButton.Select((b, i) => " " + (i + 1) + ":" + (b.GetComponent<Image>().sprite == Menu.blocked ? "locked" : b.transform.Find("Image").GetComponent<Image>().sprite.name))));
+            Console.WriteLine("levels:" + string.Concat(Enumerable.Range(0, Menu.lvlButton.Length).Select(i => " " + (i + 1) + ":" + LevelButton(i))));
         }
         else
         {
             Console.WriteLine("game: level " + Game.playerInfo.LevelCurrent + ", state " + Game.gameState + ", time scale " + Time.timeScale + ", WinPoints " + Airport.WinPoints + ", win image " + Game.screenWin.transform.Find("Image").GetComponent<Image>().sprite.name);
             Console.WriteLine("active: " + Active());
         }
+    }
+
+    /// <summary>
+    /// How menu button i shows: "locked", or the name of its star sprite.
+    /// </summary>
+    public static string LevelButton(int i)
+    {
+        GameObject button = Menu.lvlButton[i];
+        return button.GetComponent<Image>().sprite == Menu.blocked ? "locked" : button.transform.Find("Image").GetComponent<Image>().sprite.name;
     }
 
     /// <summary>

@@ -22,12 +22,6 @@ public class JobTests
         Engine.Run("level " + level);
     }
 
-    static string StarOf(int button)
-    {
-        GameObject lvlButton = Engine.Menu.lvlButton[button];
-        return lvlButton.GetComponent<Image>().sprite == Engine.Menu.blocked ? "locked" : lvlButton.transform.Find("Image").GetComponent<Image>().sprite.name;
-    }
-
     /// <summary>
     /// Parks a car in every active spot, the last one only when all is true.
     /// </summary>
@@ -62,14 +56,14 @@ public class JobTests
         PlayerPrefs.SetInt("lvl3", 7);
         Engine.Load("menu");
 
-        Assert.Equal(new[] { "stars3", "stars0", "none", "stars0", "locked" }, Enumerable.Range(0, 5).Select(StarOf));
+        Assert.Equal(new[] { "stars3", "stars0", "none", "stars0", "locked" }, Enumerable.Range(0, 5).Select(Engine.LevelButton));
         Assert.Equal("locked", Engine.Menu.lvlButton[4].transform.Find("Image").GetComponent<Image>().sprite.name);
         Assert.False(Engine.Menu.lvlButton[4].transform.Find("Text").GetComponent<Text>().enabled);
         Assert.True(Engine.Menu.lvlButton[3].transform.Find("Text").GetComponent<Text>().enabled);
 
         Engine.Menu.playerInfo.LevelMax = 2;
         Engine.Menu.gameObject.SendMessage("Start");
-        Assert.Equal("locked", StarOf(2));
+        Assert.Equal("locked", Engine.LevelButton(2));
     }
 
     [Fact]
@@ -208,7 +202,7 @@ public class JobTests
         {
             Assert.Equal(opens == "main", Engine.Menu.MainMenu.anchoredPosition == Vector2.zero);
             Assert.Equal(opens == "list", Engine.Menu.LevelMenu.anchoredPosition == Vector2.zero);
-            Assert.Equal("stars0", StarOf(1));
+            Assert.Equal("stars0", Engine.LevelButton(1));
         }
     }
 
