@@ -1,13 +1,11 @@
 namespace ChartboostSDK
 {   
     /// <summary>
-    /// Used to indicate what type of level the player has just started
+    /// Used to indicate what type of level the player has just started.
+    /// Values start at 1, so the default 0 matches no level type.
     /// </summary>
 	public enum CBLevelType
 	{
-		/// <summary>
-		/// Values start at 1, so the default 0 matches no level type.
-		/// </summary>
 		HIGHEST_LEVEL_REACHED = 1,
 		CURRENT_AREA = 2,
 		CHARACTER_LEVEL = 3,
